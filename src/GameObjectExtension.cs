@@ -30,4 +30,12 @@ public static class GameObjectExtension
             go.transform.localScale = new Vector3(x, y, z);
         }
     }
+
+    /// <summary>
+    /// True for a missing or destroyed object, as Unity's == null is.
+    /// </summary>
+    public static bool IsNull(this GameObject go)
+    {
+        return go == null;
+    }
 }

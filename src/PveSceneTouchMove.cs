@@ -6,6 +6,15 @@ public partial class PveSceneTouchMove : MonoBehaviour
 
     private float mLastPersY;
 
+    // 当前边界（左，右，上）
+    public float m_left;
+    public float m_right;
+    public float m_up;
+    // 边界变化时相机的x
+    public float m_last_pos_x_u3d;
+    public bool m_can_move_left_door;
+    public bool m_can_move_right_door;
+
     public void Awake()
     {
         // Outside PvE the component destroys its object and returns before subscribing to

@@ -13,6 +13,15 @@ public partial class PveVisibleOrInvisible : MonoBehaviour
     public Dictionary<string, ItemPreObject> m_mapItemObject = new Dictionary<string, ItemPreObject>();
     public Dictionary<string, ItemPreObject> m_mapItemGroundObject = new Dictionary<string, ItemPreObject>();
 
+    // 怪物最近一次使用的时间，键为怪物编号
+    private Dictionary<string, float> mUseOfTime = new Dictionary<string, float>();
+    // 当前不可见的怪物
+    private Dictionary<string, bool> mMonsterInviable = new Dictionary<string, bool>();
+    private Dictionary<string, GameObject> mMonsterObject = new Dictionary<string, GameObject>();
+    private HashSet<int> m_haveMonsterId = new HashSet<int>();
+    // 格子"x_y"的阻挡值：有地面物件的格子不可通行
+    private Dictionary<string, bool> mThroughCache = new Dictionary<string, bool>();
+
     /// <summary>
     /// Tracks loading progress; OnDestroy resets it to eLoadingState_not.
     /// </summary>
@@ -90,6 +99,31 @@ public partial class PveVisibleOrInvisible : MonoBehaviour
         m_haveMonsterId.Clear();
         m_loadingState = ELoadingState.eLoadingState_not;
         MapManager.allLoadDone -= allLoadDone;
+    }
+
+    private void ClearThroughCache()
+    {
+        mThroughCache.Clear();
+    }
+
+    /// <summary>
+    /// Marks loading finished once MapManager reports that the whole map is loaded.
+    /// </summary>
+    private void allLoadDone()
+    {
+        m_loadingState = ELoadingState.eLoadingState_finish;
+    }
+
+    /// <summary>
+    /// Rebuilds the block values from the ground items still on the map.
+    /// </summary>
+    private void upateBlockValue()
+    {
+        mThroughCache.Clear();
+        foreach (string key in m_mapItemGroundObject.Keys)
+        {
+            mThroughCache[key] = false;
+        }
     }
 
     public void onExitMap()

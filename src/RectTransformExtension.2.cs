@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static class RectTransformExtension
+public static partial class RectTransformExtension
 {
     public static bool Contains(this RectTransform rectTransform, Vector3 position)
     {

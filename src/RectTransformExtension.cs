@@ -2,7 +2,7 @@ using XLua;
 using UnityEngine;
 
 [LuaCallCSharp(GenFlag.No)]
-public static class RectTransformExtension
+public static partial class RectTransformExtension
 {
     /// <summary>
     /// Only position setters here; scale goes through the Transform overload.

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+[XLua.CSharpCallLua]
+public delegate void Raycast(RaycastHit hit);

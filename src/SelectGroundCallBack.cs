@@ -1,0 +1,2 @@
+[XLua.CSharpCallLua]
+public delegate void SelectGroundCallBack(int x, int y);

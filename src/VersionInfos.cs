@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// The server's version file: {"versions": [...]}.
+/// </summary>
+[Serializable]
+public class VersionInfos
+{
+    public VersionInfo[] versions;
+}
