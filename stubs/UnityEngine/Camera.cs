@@ -6,6 +6,8 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
+        public float nearClipPlane = 0.3f;
+        public float farClipPlane = 1000f;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main

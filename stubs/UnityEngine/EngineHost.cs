@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public static class EngineHost
+    public static partial class EngineHost
     {
         /// <summary>Runs one frame.</summary>
         public static void Frame()
