@@ -469,6 +469,10 @@ public class BattleSceneTouchMove : LuaBehaviour
         #endregion
 
         animMoveCameraByTargetpt();
+        if (!m_bMoveDrag)
+        {
+            animDragMove();
+        }
 
         // The zoom limits are eased back only when no scroll or pinch happened this frame.
         if (!m_bScale)
@@ -560,11 +564,19 @@ public class BattleSceneTouchMove : LuaBehaviour
             fDiffMoveX = m_fDiffMoveX;
             fDiffMoveY = m_fDiffMoveY;
         }
-        // The incoming xDiff and yDiff are zeroed before use, so the else branches below always
-        // keep x and y. A blocked axis only loses its glide velocity; the proposed position is
-        // still applied.
+        // The incoming xDiff and yDiff are replaced by the overshoot past the borders (with the
+        // drag band), which the else branches below take back; a blocked axis also loses its
+        // glide velocity.
         xDiff = 0;
         yDiff = 0;
+        if (corners[0].x - m_xDiff + fDiffMoveX < 0)
+            xDiff = corners[0].x - m_xDiff + fDiffMoveX;
+        else if (corners[3].x - m_xDiffRight - fDiffMoveX > 0)
+            xDiff = corners[3].x - m_xDiffRight - fDiffMoveX;
+        if (corners[0].y - m_yDiffUp - fDiffMoveY > 0)
+            yDiff = corners[0].y - m_yDiffUp - fDiffMoveY;
+        else if (corners[3].y - m_yDiffDown + fDiffMoveY < 0)
+            yDiff = corners[3].y - m_yDiffDown + fDiffMoveY;
         // bScale is never false here, so the position is always written.
         bool bScale = true;
 
