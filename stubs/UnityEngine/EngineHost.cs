@@ -38,6 +38,7 @@ namespace UnityEngine
             Input.Reset();
             Application.targetFrameRate = -1;
             Application.s_Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            SetCameraPicture(null, 0, 0);
         }
 
         public static string persistentDataPath
