@@ -21,7 +21,7 @@ public class AppStart : MonoBehaviour
     //分享对象
     public Share mShareObject;
 
-    private string m_uploadUrl = "http://upload.example:8001/index.php/SLGAdmin/photo/upload";
+    public string m_uploadUrl = "http://upload.example:8001/index.php/SLGAdmin/photo/upload";
 
     public event Action<string> onXdLoginReturnCallFun;
     public event Action<string> onXdLoginReturnErrorCallFun;

@@ -36,9 +36,9 @@ public class UpdateManager : MonoBehaviour
     public int TryCount = 3;
 
     // 线上版本域名
-    string VersionURI = string.Empty;
+    public string VersionURI = string.Empty;
     // 资源域名
-    string ResURL = string.Empty;
+    public string ResURL = string.Empty;
     #endregion
 
     #region object fields
@@ -98,6 +98,8 @@ public class UpdateManager : MonoBehaviour
         SDKPlugin.setIsShowDebug(ShowDebugUI);
         SDKPlugin.setRegion((int)Region);
         SDKPlugin.setAvatarSavePath(Util.AvatarIconPath);
+        // 场景里已填写的地址优先
+        string versionUri = VersionURI, resUrl = ResURL;
         if (IsIntranet)
         {
             VersionURI = "http://192.168.0.128:8002/clientversion";
@@ -115,6 +117,8 @@ public class UpdateManager : MonoBehaviour
                 VersionURI = "http://203.0.113.10:8002/clientversion";
             }
         }
+        VersionURI = string.IsNullOrEmpty(versionUri) ? VersionURI : versionUri;
+        ResURL = string.IsNullOrEmpty(resUrl) ? ResURL : resUrl;
 
         GameStrings.LoadCategory("update");
     }
@@ -218,11 +222,11 @@ public class UpdateManager : MonoBehaviour
 
 	void OnDestroy() 
 	{
-		if (_unzipThread != null && !_isUnzipComplete) 
+		if (_unzipThread != null && _unzipThread.IsAlive) 
 		{
 			_unzipThread.Abort();
 		}
-        if (_md5Thread != null && !_isMd5Complete)
+        if (_md5Thread != null && _md5Thread.IsAlive)
         {
             _md5Thread.Abort();
         }

@@ -99,6 +99,7 @@ namespace UnityEngine
         internal static void Frame()
         {
             Time.Advance();
+            Networking.UnityWebRequest.Pump();
             foreach (MonoBehaviour mb in Behaviours(false))
             {
                 mb.m_Started = true;
