@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public static class RendererExtension
@@ -8,6 +7,7 @@ public static class RendererExtension
     /// </summary>
     public static bool IsVisibleFrom(this Renderer renderer, Camera camera)
     {
-        throw new NotImplementedException("Scene components work: PveVisibleOrInvisible, VisibleControl, AudioPlay, AudioButtonPlay, PathPoint, the extensions, TargetRegionHub, ContinueTipBehaviour");
+        Plane[] planes = GeometryUtility.CalculateFrustumPlanes(camera);
+        return GeometryUtility.TestPlanesAABB(planes, renderer.bounds);
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for Unity's engine: Gizmos (what is drawn is logged) and AudioSource.
-using System;
-
+// Stand-in for Unity's engine: Gizmos (what is drawn is logged, with the color).
 namespace UnityEngine
 {
     public static class Gizmos
@@ -9,7 +7,7 @@ namespace UnityEngine
 
         public static void DrawWireSphere(Vector3 center, float radius)
         {
-            throw new NotImplementedException("Scene components work: PveVisibleOrInvisible, VisibleControl, AudioPlay, AudioButtonPlay, PathPoint, the extensions, TargetRegionHub, ContinueTipBehaviour");
+            Debug.Log("Gizmos.DrawWireSphere center " + center + " radius " + radius + " color " + color);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace UnityEngine
                 asset = type == typeof(Texture2D) ? tex : Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             }
             else if (type == typeof(AudioClip))
-                asset = new AudioClip();
+                asset = AudioClip.FromBytes(File.ReadAllBytes(file));
             else if (type == typeof(TextAsset) || type == typeof(Object))
                 asset = new TextAsset(File.ReadAllBytes(file));
             else
@@ -149,7 +149,7 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
+    public partial class AudioClip : Object
     {
     }
 }
