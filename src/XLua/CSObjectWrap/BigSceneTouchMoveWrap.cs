@@ -67,13 +67,13 @@ namespace XLua.CSObjectWrap
 			System.Type type = typeof(BigSceneTouchMove);
 			Utils.BeginObjectRegister(type, L, translator, 0, 7, 15, 15, -1);
 			
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Awake", _m_Awake);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "Start", _m_Start);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "LateUpdate", _m_LateUpdate);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "borderChange", _m_borderChange);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "RaycastDownFun", _e_RaycastDownFun);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "RaycastUpFun", _e_RaycastUpFun);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "RayCastSelectGroundRaycastFun", _e_RayCastSelectGroundRaycastFun);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Awake", _m_Awake);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "Start", _m_Start);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "LateUpdate", _m_LateUpdate);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "borderChange", _m_borderChange);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "RaycastDownFun", _e_RaycastDownFun);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "RaycastUpFun", _e_RaycastUpFun);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "RayCastSelectGroundRaycastFun", _e_RayCastSelectGroundRaycastFun);
 			Utils.RegisterFunc(L, Utils.GETTER_IDX, "m_Velocity", _g_get_m_Velocity);
             Utils.RegisterFunc(L, Utils.GETTER_IDX, "m_fmaxScale", _g_get_m_fmaxScale);
             Utils.RegisterFunc(L, Utils.GETTER_IDX, "m_fminScale", _g_get_m_fminScale);
