@@ -81,6 +81,9 @@ public class LuaBridgeTests
     {
         EngineHost.Reset();
         EngineHost.Frame();
+        bool corePve = ModeManager.Instance.m_core_Pve;
+        FieldInfo borderChange = typeof(SceneBase).GetField("borderChange", BindingFlags.NonPublic | BindingFlags.Static);
+        object borderHandlers = borderChange.GetValue(null);
         ModeManager.Instance.m_core_Pve = true;
         using LuaEnv env = new LuaEnv();
         try
@@ -145,7 +148,7 @@ public class LuaBridgeTests
             BigSceneTouchMove big = (BigSceneTouchMove)r[1];
             PveSceneTouchMove pve = (PveSceneTouchMove)r[2];
             Assert.Equal(new[] { 1f, 2f, 3f, 5f }, new[] { pve.m_left, pve.m_right, pve.m_up, pve.m_last_pos_x_u3d });
-            Assert.Equal(2, Handler(typeof(SceneBase), "borderChange").GetInvocationList().Length);
+            Assert.Equal(2, Array.FindAll(Handler(typeof(SceneBase), "borderChange").GetInvocationList(), d => d.Target == pve).Length);
             Assert.Null(Handler(typeof(MapManager), "allLoadDone"));
 
             string[] hits = { "RaycastDownFun", "RaycastUpFun" }, battleHits = { "RaycastMoveSelectObject", "RaycastDownFun" };
@@ -166,8 +169,8 @@ public class LuaBridgeTests
         }
         finally
         {
-            ModeManager.Instance.m_core_Pve = false;
-            typeof(SceneBase).GetField("borderChange", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            ModeManager.Instance.m_core_Pve = corePve;
+            borderChange.SetValue(null, borderHandlers);
         }
     }
 
