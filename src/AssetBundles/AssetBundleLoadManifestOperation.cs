@@ -1,6 +1,11 @@
+using UnityEngine;
+
 namespace AssetBundles
 {
-    public abstract class AssetBundleLoadManifestOperation : AssetBundleLoadAssetOperation
+    public class AssetBundleLoadManifestOperation : AssetBundleLoadAssetOperationFull
     {
+        public AssetBundleLoadManifestOperation(AssetBundle bundle, string assetName) : base(bundle, assetName, typeof(AssetBundleManifest))
+        {
+        }
     }
 }

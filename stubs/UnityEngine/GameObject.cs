@@ -19,13 +19,19 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, true, components)
+        {
+        }
+
+        /// <summary>An asset (a prefab in a bundle) is not in the scene.</summary>
+        internal GameObject(string name, bool inScene, params Type[] components)
         {
             this.name = name;
             bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
             m_Transform = rect ? new RectTransform() : new Transform();
             Attach(m_Transform);
-            PlayerLoop.Register(this);
+            if (inScene)
+                PlayerLoop.Register(this);
             foreach (Type type in components)
             {
                 if (type != typeof(RectTransform) && type != typeof(Transform))
