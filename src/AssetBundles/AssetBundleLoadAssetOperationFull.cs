@@ -4,7 +4,7 @@ using UnityEngine;
 namespace AssetBundles
 {
     /// <summary>
-    /// Loads one asset of a loaded bundle; null where the bundle does not hold it.
+    /// Loads one asset of a loaded bundle; an error is logged where the bundle does not hold it.
     /// </summary>
     public class AssetBundleLoadAssetOperationFull : AssetBundleLoadAssetOperation
     {
