@@ -31,7 +31,7 @@ namespace AssetBundles
         static AssetBundle LoadAssetBundle(string assetBundleName)
         {
             AssetBundle bundle;
-            if (!s_LoadedBundles.TryGetValue(assetBundleName, out bundle))
+            if (!s_LoadedBundles.TryGetValue(assetBundleName, out bundle) || bundle == null)
             {
                 bundle = AssetBundle.LoadFromFile(GetBundlePath(assetBundleName));
                 if (bundle != null)

@@ -39,6 +39,10 @@ namespace UnityEngine
             Application.targetFrameRate = -1;
             Application.s_Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             SetCameraPicture(null, 0, 0);
+            foreach (AssetBundle bundle in AssetBundle.s_Loaded)
+                bundle.m_Destroyed = true;
+            AssetBundle.s_Loaded.Clear();
+            SceneManagement.SceneManager.s_Active = default(SceneManagement.Scene);
         }
 
         public static string persistentDataPath

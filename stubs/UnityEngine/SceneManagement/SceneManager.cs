@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        private static Scene s_Active;
+        internal static Scene s_Active;
 
         public static Scene GetActiveScene()
         {
