@@ -1,5 +1,6 @@
 // The engine's part for the game's first scene: serves www/ on loopback, builds the scene, runs
-// frames until the hot update ends and exits 0 on UpdateComplete.
+// frames through the hot update and the hand-over to AppStart, and exits 0 once the Loading
+// scene is active.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -7,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 static class Program
@@ -58,9 +60,13 @@ static class Program
                 Console.WriteLine("Tip: " + (tip = tips.text));
             Thread.Sleep(1);
         }
-        Directory.Delete(data, true);
         Console.WriteLine("Update ended with " + (last?.ToString() ?? "no event"));
-        return last == EUpdateEvent.UpdateComplete ? 0 : 1;
+        // The hand-over: AppStart loads the script bundle and the Loading scene.
+        bool loaded = last == EUpdateEvent.UpdateComplete
+            && EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 300);
+        Console.WriteLine("Active scene: " + SceneManager.GetActiveScene().name);
+        Directory.Delete(data, true);
+        return loaded ? 0 : 1;
     }
 
     static bool Ended(EUpdateEvent evt)
