@@ -64,6 +64,8 @@ static class Program
         // The hand-over: AppStart loads the script bundle and the Loading scene.
         bool loaded = last == EUpdateEvent.UpdateComplete
             && EngineHost.RunUntil(() => SceneManager.GetActiveScene().name == "Loading", 300);
+        for (int i = 0; i < 10; i++)
+            EngineHost.Frame();
         Console.WriteLine("Active scene: " + SceneManager.GetActiveScene().name);
         Directory.Delete(data, true);
         return loaded ? 0 : 1;
