@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -127,6 +128,155 @@ public class CameraControllerTests
         Assert.Equal(move.m_fmaxScale + move.m_fOffMaxScale, camera.transform.position.z, 3);
         Wheel(0, 120);
         Assert.Equal(move.m_fmaxScale, camera.transform.position.z, 1);
+    }
+
+    // Where a camera at z -10 sees x from -halfWidth to halfWidth around its centre.
+    private static readonly float HalfWidth = 10 * Mathf.Tan(30 * Mathf.Deg2Rad) * 1280f / 720f;
+
+    private static string Touches()
+    {
+        string touches;
+        LuaBehaviour.luaEnv.Global.Get("touches", out touches);
+        LuaBehaviour.luaEnv.Global.Set("touches", (string)null);
+        return touches;
+    }
+
+    // Drags from the screen centre to the right in steps, then releases.
+    private static void DragRight(int to, int release = 60)
+    {
+        Mouse(640, 360, true);
+        for (int px = 700; px <= to; px += 60)
+            Mouse(px, 360, true);
+        Mouse(to, 360, false, release);
+    }
+
+    [Fact]
+    public void SceneTouchMoveDragPansIsClampedAtItsBorderAndGlides()
+    {
+        GameObject camera = Scene();
+        camera.transform.position = new Vector3(9, -7, -10);
+        SceneTouchMove move = camera.AddComponent<SceneTouchMove>();
+        int ends = 0;
+        move.RayCastMoveRaycastNullFun += () => ends++;
+
+        Mouse(640, 360, true);
+        Mouse(700, 360, true);
+        Assert.True(camera.transform.position.x < 8.5f, "the scene follows the pointer");
+        for (int px = 760; px < 1280; px += 60)
+            Mouse(px, 360, true);
+        Assert.Equal(-4.25f + HalfWidth, camera.transform.position.x, 3);
+        Mouse(1270, 360, false, 90);
+        Assert.Equal(-4f + HalfWidth, camera.transform.position.x, 2);
+        Assert.Equal(2, ends);
+
+        // A short drag glides on after the release.
+        camera.transform.position = new Vector3(9, -7, -10);
+        DragRight(700, 1);
+        float x = camera.transform.position.x;
+        EngineHost.Frame();
+        Assert.True(camera.transform.position.x < x);
+    }
+
+    [Fact]
+    public void SceneTouchMoveTapsReachTheScriptWithHeroOverHouse()
+    {
+        GameObject camera = Scene();
+        camera.transform.position = new Vector3(9, -7, -10);
+        SceneTouchMove move = camera.AddComponent<SceneTouchMove>();
+        GameObject hero = Box("Hero", 8, new Vector3(9, -7, 0));
+        Box("House", 9, new Vector3(9, -7, -1));
+        List<string> downs = new List<string>();
+        move.RaycastDownFun += hit => downs.Add(hit.transform.name);
+        move.RayCastMoveRaycastNullFun += () => { };
+
+        Mouse(640, 360, true);
+        Mouse(645, 360, false);
+        hero.SetActive(false);
+        Mouse(640, 360, true);
+        Mouse(640, 360, false);
+        Mouse(100, 100, true);
+        Mouse(100, 100, false);
+        Mouse(400, 100, true);
+        Mouse(420, 100, false);
+
+        Assert.Equal("tap Hero;tap House;tap nothing;", Touches());
+        Assert.Equal(new[] { "Hero", "House" }, downs);
+    }
+
+    [Fact]
+    public void SceneTouchMoveZoomStaysInItsLimitsAndEasesBack()
+    {
+        GameObject camera = Scene();
+        camera.transform.position = new Vector3(9, -7, -10);
+        SceneTouchMove move = camera.AddComponent<SceneTouchMove>();
+
+        Wheel(-1, 30);
+        Assert.InRange(camera.transform.position.z, move.m_minScaleZ - 1.7f, move.m_minScaleZ - 1);
+        Wheel(0, 60);
+        Assert.InRange(camera.transform.position.z, move.m_minScaleZ, move.m_minScaleZ + 0.2f);
+
+        Wheel(1, 40);
+        Assert.InRange(camera.transform.position.z, move.m_maxScaleZ + 0.5f, move.m_maxScaleZ + 1.2f);
+        Wheel(0, 120);
+        Assert.Equal(move.m_maxScaleZ, camera.transform.position.z, 1);
+    }
+
+    [Fact]
+    public void SceneTouchMoveDragFromUiScrollsReportsAndZoomsOutAndGlidesToATarget()
+    {
+        GameObject camera = Scene();
+        camera.transform.position = new Vector3(9, -7, -10);
+        SceneTouchMove move = camera.AddComponent<SceneTouchMove>();
+        Box("Hero", 8, new Vector3(9, -7, 0)).transform.localScale = new Vector3(4, 4, 1);
+        List<string> seen = new List<string>();
+        move.RaycastMoveSelectObject += hit => seen.Add(hit.transform.name);
+        move.RaycastUnMoveSelectObjectFun += () => seen.Add("none");
+        move.RaycastDownFun += hit => { };
+        move.RayCastMoveRaycastNullFun += () => { };
+        Mouse(640, 360, true);
+        move.m_bBeginMoveByUI = true;
+        move.m_bBeginMoveScene = true;
+
+        Mouse(700, 360, true);
+        Assert.True(camera.transform.position.x > 9, "the view scrolls the way the pointer goes");
+        Assert.Equal(-10.35f, camera.transform.position.z, 3);
+        Mouse(1000, 700, true);
+        Assert.Equal(new[] { "Hero", "none" }, seen);
+        Assert.Equal("move;move;", Touches());
+
+        move.m_bBeginMoveByUI = false;
+        Mouse(1000, 700, false);
+        move.setMoveTarget(9.5f, -6, -11);
+        Assert.True(EngineHost.RunUntil(() => Vector3.Distance(camera.transform.localPosition, new Vector3(9.5f, -6, -11)) <= 0.01f, 200));
+    }
+
+    [Fact]
+    public void BattleSceneTouchMoveKeepsItsSettableBordersAndZoomLimits()
+    {
+        GameObject camera = Scene();
+        camera.transform.position = new Vector3(20, 0, -10);
+        BattleSceneTouchMove move = camera.AddComponent<BattleSceneTouchMove>();
+        move.m_xDiff = 10;
+        move.m_xDiffRight = 60;
+        move.m_yDiffUp = 20;
+        move.m_yDiffDown = -20;
+        GameObject house = Box("House", 9, new Vector3(20, 0, -1));
+        List<string> downs = new List<string>();
+        move.RaycastDownFun += hit => downs.Add(hit.transform.name);
+
+        Mouse(640, 360, true);
+        Assert.Equal(new[] { "House" }, downs);
+        GameObject.Destroy(house);
+        for (int px = 700; px < 1280; px += 60)
+            Mouse(px, 360, true);
+        Assert.Equal(9.75f + HalfWidth, camera.transform.position.x, 3);
+        Mouse(1270, 360, false, 90);
+        Assert.Equal(10f + HalfWidth, camera.transform.position.x, 2);
+
+        Wheel(1, 40);
+        Assert.InRange(camera.transform.position.z, move.m_maxScaleZ, move.m_maxScaleZ + 1.2f);
+        Wheel(0, 120);
+        Assert.Equal(move.m_maxScaleZ, camera.transform.position.z, 1);
     }
 
     [Fact]
