@@ -161,6 +161,34 @@ public class AppStartTests : IDisposable
     }
 
     [Fact]
+    public void HeadImagesAreDownloadedOntoTheImageAndHandedToLua()
+    {
+        string www = Path.Combine(m_Data, "www");
+        Directory.CreateDirectory(www);
+        File.WriteAllBytes(Path.Combine(www, "head.png"), Png);
+        Image image = new GameObject("head").AddComponent<Image>();
+        Image image9 = new GameObject("head9").AddComponent<Image>();
+        XLua.LuaFunction record = (XLua.LuaFunction)LuaBehaviour.luaEnv.DoString(
+            "return function(trans, sprite, tex, path, folder) heads = (heads or '') .. trans.name .. ' ' .. tex.width .. ' ' .. tostring(folder) .. ';' end")[0];
+        using (GameServer server = new GameServer(www))
+        {
+            m_App.LoadHeadImage(image.transform, server.Url + "missing.png", record, "cache");
+            m_App.LoadHeadImage(image.transform, server.Url + "head.png", record, "cache");
+            m_App.LoadHeadImage9(image9.transform, server.Url + "head.png", new Vector4(1, 1, 1, 1), record);
+            Assert.True(RunUntil(() => image.sprite != null && image9.sprite != null));
+            RunUntil(() => false, 30);
+        }
+        string heads;
+        LuaBehaviour.luaEnv.Global.Get("heads", out heads);
+
+        Assert.Equal(Vector2.zero, image.sprite.pivot);
+        Assert.Equal(new Rect(0, 0, 3, 2), image9.sprite.rect);
+        Assert.Equal(100f, image9.sprite.pixelsPerUnit);
+        Assert.Equal(new Vector4(1, 1, 1, 1), image9.sprite.border);
+        Assert.Equal("head 3 cache;head9 3 nil;", heads);
+    }
+
+    [Fact]
     public void GetFileToTransShowsTheCachedFileOnTheImage()
     {
         Directory.CreateDirectory(m_Data + "/httpDownPicCaChe");

@@ -111,6 +111,15 @@ public class LuaBridgeTests
                 tip:Reset()
                 assert(not tgo.activeSelf)
 
+                local biggo = CS.UnityEngine.GameObject('big')
+                local bigc = biggo:AddComponent(typeof(CS.BigSceneTouchMove))
+                bigc:Awake()
+                bigc:borderChange(-1, 1, 1)
+                biggo.transform.position = CS.UnityEngine.Vector3(50, 50, -10)
+                bigc:Start()
+                assert(biggo.transform.position.x < 50 and biggo.transform.position.y < 0)
+                bigc:LateUpdate()
+
                 local pgo = CS.UnityEngine.GameObject('pve')
                 pgo.transform.position = CS.UnityEngine.Vector3(5, 0, 0)
                 local pve = pgo:AddComponent(typeof(CS.PveSceneTouchMove))
