@@ -157,7 +157,7 @@ public class LuaBridgeTests
             BigSceneTouchMove big = (BigSceneTouchMove)r[1];
             PveSceneTouchMove pve = (PveSceneTouchMove)r[2];
             Assert.Equal(new[] { 1f, 2f, 3f, 5f }, new[] { pve.m_left, pve.m_right, pve.m_up, pve.m_last_pos_x_u3d });
-            Assert.Equal(2, Array.FindAll(Handler(typeof(SceneBase), "borderChange").GetInvocationList(), d => d.Target == pve).Length);
+            Assert.Equal(2, Array.FindAll(Handler(typeof(SceneBase), "borderChange").GetInvocationList(), d => ReferenceEquals(d.Target, pve)).Length);
             Assert.Null(Handler(typeof(MapManager), "allLoadDone"));
 
             string[] hits = { "RaycastDownFun", "RaycastUpFun" }, battleHits = { "RaycastMoveSelectObject", "RaycastDownFun" };
