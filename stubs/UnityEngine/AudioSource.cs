@@ -4,7 +4,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public partial class AudioClip
+    public class AudioClip : Object
     {
         /// <summary>Seconds; 0 where the file does not tell it.</summary>
         public float length { get; private set; }

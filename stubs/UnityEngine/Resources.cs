@@ -79,16 +79,13 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        internal Color32[] m_Pixels;
-
         public Texture2D(int width, int height)
         {
             this.width = width;
             this.height = height;
-            m_Pixels = new Color32[width * height];
         }
 
-        /// <summary>Decodes a PNG or JPG; the texture takes the image's size. Rows run bottom-up, as in Unity.</summary>
+        /// <summary>Decodes a PNG or JPG; the texture takes the image's size.</summary>
         public bool LoadImage(byte[] data)
         {
             ImageResult image;
@@ -102,21 +99,7 @@ namespace UnityEngine
             }
             width = image.Width;
             height = image.Height;
-            m_Pixels = new Color32[width * height];
-            for (int y = 0; y < height; y++)
-            {
-                for (int x = 0; x < width; x++)
-                {
-                    int i = (y * width + x) * 4;
-                    m_Pixels[(height - 1 - y) * width + x] = new Color32(image.Data[i], image.Data[i + 1], image.Data[i + 2], image.Data[i + 3]);
-                }
-            }
             return true;
-        }
-
-        public Color32[] GetPixels32()
-        {
-            return (Color32[])m_Pixels.Clone();
         }
     }
 
@@ -147,9 +130,5 @@ namespace UnityEngine
                 name = texture.name,
             };
         }
-    }
-
-    public partial class AudioClip : Object
-    {
     }
 }
