@@ -149,16 +149,23 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        /// <summary>The bits of the named layers of ProjectSettings/TagManager.asset.</summary>
+        private static System.Collections.Generic.List<string> s_Layers;
+
+        /// <summary>The bits of the named layers of ProjectSettings/TagManager.asset, read once.</summary>
         public static int GetMask(params string[] layerNames)
         {
-            string path = System.IO.Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset");
-            string[] lines = System.IO.File.ReadAllLines(path);
-            int first = Array.FindIndex(lines, l => l.Trim() == "layers:") + 1;
-            int mask = 0;
-            for (int layer = 0; first + layer < lines.Length && lines[first + layer].Trim().StartsWith("-"); layer++)
+            if (s_Layers == null)
             {
-                if (Array.IndexOf(layerNames, lines[first + layer].Trim().Substring(1).Trim()) >= 0)
+                string path = System.IO.Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset");
+                string[] lines = System.IO.File.ReadAllLines(path);
+                s_Layers = new System.Collections.Generic.List<string>();
+                for (int i = Array.FindIndex(lines, l => l.Trim() == "layers:") + 1; i < lines.Length && lines[i].Trim().StartsWith("-"); i++)
+                    s_Layers.Add(lines[i].Trim().Substring(1).Trim());
+            }
+            int mask = 0;
+            for (int layer = 0; layer < s_Layers.Count; layer++)
+            {
+                if (Array.IndexOf(layerNames, s_Layers[layer]) >= 0)
                     mask |= 1 << layer;
             }
             return mask;
