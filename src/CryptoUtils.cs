@@ -5,10 +5,11 @@ using System.Text;
 public static class CryptoUtils
 {
     /// <summary>
-    /// MD5 of a stream as lower-case hex.
+    /// MD5 of a stream as lower-case hex; the stream is closed.
     /// </summary>
     public static string MD5Encrypt(Stream stream)
     {
+        using (stream)
         using (MD5 md5 = MD5.Create())
         {
             byte[] hash = md5.ComputeHash(stream);
@@ -21,9 +22,6 @@ public static class CryptoUtils
 
     public static string MD5File(string path)
     {
-        using (FileStream stream = File.OpenRead(path))
-        {
-            return MD5Encrypt(stream);
-        }
+        return MD5Encrypt(File.OpenRead(path));
     }
 }

@@ -35,7 +35,7 @@ public class UpdateManifestTests
     }
 
     [Fact]
-    public void AddFileRecordsSizeAndMd5UnderTheRelativeName()
+    public void AddFileRecordsSizeAndMd5UnderTheRelativeNameAndClosesTheFile()
     {
         string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(dir);
@@ -48,6 +48,7 @@ public class UpdateManifestTests
         UpdateItem item = manifest.ItemsDict["data.txt"];
         Assert.Equal(5, item.size);
         Assert.Equal("5d41402abc4b2a76b9719d911017c592", item.md5);
+        using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None)) { }
     }
 
     [Fact]
