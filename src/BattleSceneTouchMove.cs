@@ -570,13 +570,21 @@ public class BattleSceneTouchMove : LuaBehaviour
         xDiff = 0;
         yDiff = 0;
         if (corners[0].x - m_xDiff + fDiffMoveX < 0)
+        {
             xDiff = corners[0].x - m_xDiff + fDiffMoveX;
+        }
         else if (corners[3].x - m_xDiffRight - fDiffMoveX > 0)
+        {
             xDiff = corners[3].x - m_xDiffRight - fDiffMoveX;
+        }
         if (corners[0].y - m_yDiffUp - fDiffMoveY > 0)
+        {
             yDiff = corners[0].y - m_yDiffUp - fDiffMoveY;
+        }
         else if (corners[3].y - m_yDiffDown + fDiffMoveY < 0)
+        {
             yDiff = corners[3].y - m_yDiffDown + fDiffMoveY;
+        }
         // bScale is never false here, so the position is always written.
         bool bScale = true;
 

@@ -142,13 +142,14 @@ public class BigSceneTouchMove : MonoBehaviour
     }
 
     /// <summary>
-    /// The scene follows the pointer; the velocity is kept for the glide after release.
+    /// The scene follows the pointer; the velocity is kept for the glide after release, dropped while the pointer is still.
     /// </summary>
     void drag(Vector3 pointer, float deltaTime)
     {
         Vector3 delta = WorldCursor(pointer) - m_PointerStartLocalCursor;
         if (delta == Vector3.zero)
         {
+            m_Velocity = Vector2.zero;
             return;
         }
         m_bMoveDrag = true;

@@ -76,6 +76,22 @@ public class CameraControllerTests
     }
 
     [Fact]
+    public void BigSceneDragHeldStillBeforeReleaseDoesNotGlide()
+    {
+        GameObject camera = Scene();
+        BigSceneTouchMove move = camera.AddComponent<BigSceneTouchMove>();
+        move.borderChange(-20, 20, 10);
+        Mouse(640, 360, true);
+        Mouse(700, 360, true);
+        Mouse(700, 360, true, 15);
+        float x = camera.transform.position.x;
+
+        Mouse(700, 360, false, 30);
+
+        Assert.Equal(x, camera.transform.position.x, 3);
+    }
+
+    [Fact]
     public void BigSceneTapsReportHeroOverHouseElseTheGroundCellWithinBounds()
     {
         GameObject camera = Scene();
