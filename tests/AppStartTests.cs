@@ -185,7 +185,10 @@ public class AppStartTests : IDisposable
         Assert.Equal(new Rect(0, 0, 3, 2), image9.sprite.rect);
         Assert.Equal(100f, image9.sprite.pixelsPerUnit);
         Assert.Equal(new Vector4(1, 1, 1, 1), image9.sprite.border);
-        Assert.Equal("head 3 cache;head9 3 nil;", heads);
+        // The two downloads may finish in either order.
+        string[] calls = heads.TrimEnd(';').Split(';');
+        Array.Sort(calls, StringComparer.Ordinal);
+        Assert.Equal(new[] { "head 3 cache", "head9 3 nil" }, calls);
     }
 
     [Fact]

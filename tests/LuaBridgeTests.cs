@@ -184,6 +184,47 @@ public class LuaBridgeTests
     }
 
     [Fact]
+    public void ReflectedEventsTakeLuaHandlersAndRemoveThem()
+    {
+        EngineHost.Reset();
+        AppStart app = new GameObject("AppStart").AddComponent<AppStart>();
+        using LuaEnv env = new LuaEnv();
+        env.DoString(@"
+            got = {}
+            app = CS.UnityEngine.GameObject.Find('AppStart'):GetComponent(typeof(CS.AppStart))
+            function onMessage(name, value) got[#got + 1] = name .. '=' .. value end
+            app:onSendMessageToLuaFun('+', onMessage)");
+
+        app.onSendMessageToLuaFunCall("OnKeyDown", "Escape");
+        env.DoString("app:onSendMessageToLuaFun('-', onMessage)");
+        app.onSendMessageToLuaFunCall("OnKeyDown", "Again");
+
+        Assert.Equal("OnKeyDown=Escape", env.DoString("return table.concat(got, ',')")[0]);
+        Assert.Null(Handler(app, "onSendMessageToLuaFun"));
+        Assert.Throws<LuaException>(() => env.DoString("app:onSendMessageToLuaFun('*', onMessage)"));
+    }
+
+    [Fact]
+    public void ExtensionMethodsAreCalledOnTheObjectsTheyExtend()
+    {
+        EngineHost.Reset();
+        using LuaEnv env = new LuaEnv();
+        object[] r = env.DoString(@"
+            local go = CS.UnityEngine.GameObject('go')
+            go:SetPosition(1, 2, 3)
+            local rt = CS.UnityEngine.GameObject('ui', typeof(CS.UnityEngine.RectTransform)).transform
+            rt:SetLocalPosition(4, 5, 0)
+            rt:SetLocalScale(2, 2, 2)
+            return go, rt, go:IsNull(), rt:Contains(CS.UnityEngine.Vector3(4, 5, 0))");
+
+        Assert.Equal(new Vector3(1, 2, 3), ((GameObject)r[0]).transform.position);
+        RectTransform rt = (RectTransform)r[1];
+        Assert.Equal(new Vector3(4, 5, 0), rt.localPosition);
+        Assert.Equal(new Vector3(2, 2, 2), rt.localScale);
+        Assert.Equal(new object[] { false, true }, new[] { r[2], r[3] });
+    }
+
+    [Fact]
     public void CSharpFailuresReachLuaAsErrorsAndTheStateGoesOn()
     {
         using LuaEnv env = new LuaEnv();

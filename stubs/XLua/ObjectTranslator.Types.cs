@@ -148,9 +148,29 @@ namespace XLua
                     return 0;
                 MemberInfo[] members = t.GetMember(name, flags);
                 MethodInfo[] methods = members.OfType<MethodInfo>().Where(m => !m.IsGenericMethodDefinition).ToArray();
+                if (methods.Length == 0 && members.Length == 0 && !statics)
+                    methods = Extensions(t, name);
                 if (methods.Length > 0)
                 {
                     PushFunction(L, Caller(t, methods, name, statics));
+                    return 1;
+                }
+                EventInfo ev = members.OfType<EventInfo>().FirstOrDefault();
+                if (ev != null)
+                {
+                    // obj:Event('+', fn) adds fn's delegate, obj:Event('-', fn) removes it.
+                    PushFunction(L, L2 =>
+                    {
+                        string op = State(L2).Type(2) == LuaType.String ? LuaAPI.lua_tostring(L2, 2) : null;
+                        Delegate d = LuaAPI.lua_gettop(L2) == 3 ? GetDelegate(L2, 3, ev.EventHandlerType) : null;
+                        if (d == null || op != "+" && op != "-")
+                            return LuaAPI.luaL_error(L2, "invalid arguments to " + Name(t) + "." + name + "!");
+                        if (op == "+")
+                            ev.AddEventHandler(FastGetCSObj(L2, 1), d);
+                        else
+                            ev.RemoveEventHandler(FastGetCSObj(L2, 1), d);
+                        return 0;
+                    });
                     return 1;
                 }
                 FieldInfo field = members.OfType<FieldInfo>().FirstOrDefault();
@@ -185,17 +205,36 @@ namespace XLua
             };
         }
 
+        private static MethodInfo[] s_Extensions;
+
+        /// <summary>The public static extension methods so named in the [LuaCallCSharp] classes that the type fits, the nearest first.</summary>
+        private static MethodInfo[] Extensions(Type t, string name)
+        {
+            if (s_Extensions == null)
+                s_Extensions = AppDomain.CurrentDomain.GetAssemblies().SelectMany(Types)
+                    .Where(c => c.IsAbstract && c.IsSealed && c.IsDefined(typeof(LuaCallCSharpAttribute), false))
+                    .SelectMany(c => c.GetMethods(BindingFlags.Public | BindingFlags.Static))
+                    .Where(m => m.IsDefined(typeof(System.Runtime.CompilerServices.ExtensionAttribute), false)).ToArray();
+            return s_Extensions.Where(m => m.Name == name && m.GetParameters()[0].ParameterType.IsAssignableFrom(t))
+                .OrderByDescending(m => Depth(m.GetParameters()[0].ParameterType)).ToArray();
+        }
+
+        private static int Depth(Type t)
+        {
+            return t == null ? 0 : 1 + Depth(t.BaseType);
+        }
+
         /// <summary>Calls the first overload whose parameters the Lua arguments fit (self first for instance methods, the class table for constructors).</summary>
         private LuaCSFunction Caller(Type t, MethodBase[] overloads, string name, bool statics)
         {
             return L =>
             {
                 bool ctor = name == "constructor";
-                int first = statics && !ctor ? 1 : 2;
-                int n = LuaAPI.lua_gettop(L) - first + 1;
                 foreach (MethodBase m in overloads)
                 {
-                    object[] args = TryArgs(L, first, n, m.GetParameters());
+                    // An extension method takes the object as its first argument.
+                    int first = ctor || !statics && !m.IsStatic ? 2 : 1;
+                    object[] args = TryArgs(L, first, LuaAPI.lua_gettop(L) - first + 1, m.GetParameters());
                     if (args == null)
                         continue;
                     object r = ctor ? ((ConstructorInfo)m).Invoke(args) : m.Invoke(m.IsStatic ? null : FastGetCSObj(L, 1), args);
@@ -204,7 +243,7 @@ namespace XLua
                     Push(L, r);
                     return 1;
                 }
-                if (ctor && n == 0 && t.IsValueType)
+                if (ctor && LuaAPI.lua_gettop(L) == 1 && t.IsValueType)
                 {
                     Push(L, Activator.CreateInstance(t));
                     return 1;
