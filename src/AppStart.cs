@@ -256,6 +256,7 @@ public class AppStart : MonoBehaviour
             if (onUploadAvatarResultCallback != null)
                 onUploadAvatarResultCallback("success");
         }
+        uwr.Dispose();
     }
 
     void Update()
@@ -286,8 +287,10 @@ public class AppStart : MonoBehaviour
         if (www.error == null)
         {
             if (null == trans || trans.gameObject.IsNull())
-                yield return null;
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0));
+                yield break;
+            // Each read of www.texture makes a new texture, so it is read once.
+            Texture2D texture = www.texture;
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
             // A destroyed target compares false here, so the sprite and callback are skipped for
             // it.
             if (trans)
@@ -296,7 +299,7 @@ public class AppStart : MonoBehaviour
                 if (contentImageBg)
                     contentImageBg.sprite = sprite;
                 if (luafunc != null)
-                    luafunc.Call(trans, sprite, www.texture, headPath, folder);
+                    luafunc.Call(trans, sprite, texture, headPath, folder);
             }
         }
     }
@@ -318,15 +321,16 @@ public class AppStart : MonoBehaviour
         if (www.error == null)
         {
             if (null == trans || trans.gameObject.IsNull())
-                yield return null;
-            Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0, 0), 100.0f, 0, SpriteMeshType.Tight, border);
+                yield break;
+            Texture2D texture = www.texture;
+            Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0), 100.0f, 0, SpriteMeshType.Tight, border);
             if (trans)
             {
                 UnityEngine.UI.Image contentImageBg = trans.GetComponent<UnityEngine.UI.Image>();
                 if (contentImageBg)
                     contentImageBg.sprite = sprite;
                 if (luafunc != null)
-                    luafunc.Call(trans, sprite, www.texture, headPath);
+                    luafunc.Call(trans, sprite, texture, headPath);
             }
         }
     }
@@ -348,7 +352,7 @@ public class AppStart : MonoBehaviour
         tex.LoadImage(fileByte);
         yield return tex;
         if (null == trans || trans.gameObject.IsNull())
-            yield return null;
+            yield break;
         Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 0));
         if (trans)
         {

@@ -206,7 +206,8 @@ public class BattleSceneTouchMove : LuaBehaviour
         {
             if (m_bBeginMoveScene)
             {
-                if (m_bIsMouseDown)
+                // Without a touch the mouse is read, also when its press began over UI.
+                if (m_bIsMouseDown || Input.touchCount == 0)
                 {
                     Vector3 temp = Input.mousePosition;
                     temp.z = m_transform.position.z;
@@ -214,8 +215,6 @@ public class BattleSceneTouchMove : LuaBehaviour
                 }
                 else
                 {
-                    // If no mouse button is down, this assumes a touch exists. GetTouch(0) throws
-                    // when touchCount is 0.
                     Vector3 temp = Input.GetTouch(0).position;
                     temp.z = m_transform.position.z;
                     m_touchDeltaPosition = Camera.main.ScreenToWorldPoint(temp) - m_PointerMoveUIStartLocalCursor;
@@ -264,7 +263,7 @@ public class BattleSceneTouchMove : LuaBehaviour
             }
 
             Vector3 _temp = Vector3.zero;
-            if (m_bIsMouseDown)
+            if (m_bIsMouseDown || Input.touchCount == 0)
             {
                 _temp = Input.mousePosition;
                 _temp.z = m_transform.position.z;

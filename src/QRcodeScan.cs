@@ -64,6 +64,8 @@ public class QRcodeScan : MonoBehaviour
             device = WebCamTexture.devices[WebCamTexture.devices.Length - 1];
         }
         cameraTex = new WebCamTexture(device.name, (int)ScanArea.width, (int)ScanArea.height);//摄像头的显示窗口
+        // Played before the preview is sized, as the size is only known once the camera plays.
+        cameraTex.Play();
         if (Input.deviceOrientation == DeviceOrientation.Portrait || Input.deviceOrientation == DeviceOrientation.Unknown)
         {
             // Portrait turns the preview -90 degrees; a 720-pixel-high feed gives a size of 720 by
@@ -97,7 +99,6 @@ public class QRcodeScan : MonoBehaviour
         _reader = new BarcodeReader { AutoRotate = false, Options = new ZXing.Common.DecodingOptions { TryHarder = false, PossibleFormats = filter } };
 
         cameraTexture.texture = cameraTex;
-        cameraTex.Play();
 
         mScanCoroutune = StartCoroutine(_do_scan());
     }

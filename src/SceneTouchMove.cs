@@ -202,7 +202,8 @@ public class SceneTouchMove : LuaBehaviour {
         {
             if (m_bBeginMoveScene)
             {
-                if (m_bIsMouseDown)
+                // Without a touch the mouse is read, also when its press began over UI.
+                if (m_bIsMouseDown || Input.touchCount == 0)
                 {
                     Vector3 userInputPos = Input.mousePosition;
                     userInputPos.z = m_transform.position.z;
@@ -248,7 +249,7 @@ public class SceneTouchMove : LuaBehaviour {
                 }
             }
             Vector3 userInputPos1 = Vector3.zero;
-            if (m_bIsMouseDown)
+            if (m_bIsMouseDown || Input.touchCount == 0)
             {
                 userInputPos1 = Input.mousePosition;
                 userInputPos1.z = m_transform.position.z;

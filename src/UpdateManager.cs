@@ -450,7 +450,8 @@ public class UpdateManager : MonoBehaviour
             long sizeToDownload = _updateProgress.sizeToDownload - _updateProgress.sizeDownloaded;
             if (HasEnoughSpace(sizeToDownload*3))
             {
-                if (sizeToDownload > 0)
+                // 大小未知且本地没有压缩包时也下载
+                if (sizeToDownload > 0 || !File.Exists(_localZipPath))
                 {
                     if (Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork || sizeToDownload < _requireTipSize)
                     {

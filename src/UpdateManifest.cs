@@ -31,7 +31,7 @@ public class UpdateManifest
 
     public void Save(string path, string version = null)
     {
-        Version = version;
+        Version = version ?? Version;
         using (StreamWriter writer = new StreamWriter(path))
         {
             writer.Write(ToString());

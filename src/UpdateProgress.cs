@@ -134,7 +134,7 @@ public class UpdateProgress : MonoBehaviour
         s_appStart = GameObject.Find("AppStart");
         if (s_appStart == null)
         {
-            s_appStart = new GameObject("AppStart");
+            s_appStart = new GameObject("AppStart", typeof(AppStart));
         }
         AppStart app = s_appStart.GetComponent(typeof(AppStart)) as AppStart;
         app.LoadABInfo = true;

@@ -97,6 +97,10 @@ public class WebDownloader : MonoBehaviour
             Debug.Log("File successfully downloaded and saved to " + path);
         }
         uwr.Dispose();
+        if (callback != null)
+        {
+            callback();
+        }
     }
     #endregion
 }

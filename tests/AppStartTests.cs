@@ -169,7 +169,7 @@ public class AppStartTests : IDisposable
         Image image = new GameObject("head").AddComponent<Image>();
         Image image9 = new GameObject("head9").AddComponent<Image>();
         XLua.LuaFunction record = (XLua.LuaFunction)LuaBehaviour.luaEnv.DoString(
-            "return function(trans, sprite, tex, path, folder) heads = (heads or '') .. trans.name .. ' ' .. tex.width .. ' ' .. tostring(folder) .. ';' end")[0];
+            "return function(trans, sprite, tex, path, folder) heads = (heads or '') .. trans.name .. ' ' .. tex.width .. ' ' .. tostring(folder) .. ' ' .. tostring(tex == sprite.texture) .. ';' end")[0];
         using (GameServer server = new GameServer(www))
         {
             m_App.LoadHeadImage(image.transform, server.Url + "missing.png", record, "cache");
@@ -188,7 +188,7 @@ public class AppStartTests : IDisposable
         // The two downloads may finish in either order.
         string[] calls = heads.TrimEnd(';').Split(';');
         Array.Sort(calls, StringComparer.Ordinal);
-        Assert.Equal(new[] { "head 3 cache", "head9 3 nil" }, calls);
+        Assert.Equal(new[] { "head 3 cache true", "head9 3 nil true" }, calls);
     }
 
     [Fact]

@@ -267,6 +267,35 @@ public class CameraControllerTests
     }
 
     [Fact]
+    public void ADragBegunOverUiWithTheMouseScrollsTheScene()
+    {
+        foreach (bool battle in new[] { false, true })
+        {
+            GameObject camera = Scene();
+            camera.transform.position = new Vector3(20, -7, -10);
+            dynamic move = battle ? camera.AddComponent<BattleSceneTouchMove>() : camera.AddComponent<SceneTouchMove>();
+            if (battle)
+            {
+                ((BattleSceneTouchMove)move).RaycastMoveSelectObject += hit => { };
+                ((BattleSceneTouchMove)move).RaycastUnMoveSelectObjectFun += () => { };
+            }
+            else
+            {
+                ((SceneTouchMove)move).RaycastUnMoveSelectObjectFun += () => { };
+            }
+            EngineHost.SetPointerOverUI(true);
+            Mouse(640, 360, true);
+            move.m_bBeginMoveByUI = true;
+            Mouse(640, 360, true);
+            move.m_bBeginMoveScene = true;
+
+            Mouse(600, 360, true);
+            Assert.True(camera.transform.position.x < 20, "the view scrolls the way the pointer goes");
+        }
+        Touches(); // clears what the scene's script recorded
+    }
+
+    [Fact]
     public void BattleSceneTouchMoveKeepsItsSettableBordersAndZoomLimits()
     {
         GameObject camera = Scene();

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 using static EUpdateEvent;
@@ -59,11 +60,13 @@ public class HotUpdateTests
         {
             scene.WriteVersion("1.0.0", "1.0.0");
             scene.WriteZip();
-            scene.Start();
+            scene.Start(appStart: false);
             Assert.True(scene.RunUntil(IsUptodate));
             Assert.Equal(new[] { StartGetVersion, IsUptodate }, scene.Events);
             Assert.Equal(new[] { "GET /clientversion" }, scene.Server.Requests);
             Assert.Equal("Resources are up to date.", scene.Tips.text);
+            // Without an AppStart in the scene, the update makes one and starts the game on it.
+            Assert.True(GameObject.Find("AppStart").GetComponent<AppStart>().LoadABInfo);
         }
         using (UpdateScene scene = new UpdateScene())
         {
@@ -90,6 +93,35 @@ public class HotUpdateTests
         Assert.Equal(new[] { StartGetVersion, StartUpdateRes, StartUnzipRes, CheckMd5, UpdateFailed }, scene.Events);
         Assert.Equal("Md5 Mismatch: src.ab", scene.Manager.Error);
         Assert.True(scene.Manager.CanRetry);
+    }
+
+    [Fact]
+    public void AZipOfUnknownSizeIsDownloaded()
+    {
+        using UpdateScene scene = new UpdateScene();
+        scene.Server.LengthOnHead = false;
+        scene.WriteVersion("1.0.0", "1.0.1");
+        scene.WriteZip();
+        scene.Start();
+
+        Assert.True(scene.RunUntil(UpdateComplete));
+        Assert.Equal(new[] { StartGetVersion, StartUpdateRes, StartUnzipRes, CheckMd5, UpdateComplete }, scene.Events);
+    }
+
+    [Fact]
+    public void DownloadFileSavesUnderPersistentDataPathAndCallsBackEitherWay()
+    {
+        using UpdateScene scene = new UpdateScene();
+        File.WriteAllText(Path.Combine(scene.Www, "notice.txt"), "hello");
+        WebDownloader downloader = new GameObject("WebDownloader").AddComponent<WebDownloader>();
+        int done = 0;
+
+        downloader.DownloadFile(scene.Server.Url + "notice.txt", "notice.txt", () => done++);
+        Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(1); return done == 1; }, 5000));
+        Assert.Equal("hello", File.ReadAllText(Path.Combine(scene.Data, "notice.txt")));
+
+        downloader.DownloadFile(scene.Server.Url + "missing.txt", "missing.txt", () => done++);
+        Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(1); return done == 2; }, 5000));
     }
 
     [Fact]

@@ -103,6 +103,11 @@ public class ScrollViewExTests : IDisposable
         Assert.Equal("A,C", Items());
         AssertHolders();
 
+        // Zero means the end, as for adding.
+        m_List.OnRemoveItemRequestedAtIndex(0);
+        Assert.Equal("A", Items());
+        AssertHolders();
+
         m_List.RemoveAllItems();
         EngineHost.Frame();
         Assert.Equal(0, m_List.GetChildrenCount());

@@ -75,9 +75,10 @@ sealed class UpdateScene : IDisposable
     }
 
     /// <summary>Builds the scene as the game has it; fields are set before Awake, as a scene load does.</summary>
-    public void Start()
+    public void Start(bool appStart = true)
     {
-        new GameObject("AppStart").AddComponent<AppStart>();
+        if (appStart)
+            new GameObject("AppStart").AddComponent<AppStart>();
         GameObject updater = new GameObject("UpdateManager");
         updater.SetActive(false);
         updater.AddComponent<WebDownloader>();

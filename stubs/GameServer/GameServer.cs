@@ -29,6 +29,9 @@ public class GameServer : IDisposable
     /// <summary>The server's address, ending with '/'.</summary>
     public string Url { get; }
 
+    /// <summary>False to answer HEAD without Content-Length, as a server that does not know the size.</summary>
+    public bool LengthOnHead { get; set; } = true;
+
     /// <summary>"METHOD /path" of each request, followed by its Range header where it has one.</summary>
     public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
 
@@ -100,8 +103,8 @@ public class GameServer : IDisposable
 
     private static void WriteHead(Stream stream, string status, long length, string extra = "")
     {
-        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + length
-            + "\r\nAccept-Ranges: bytes\r\n" + extra + "Connection: close\r\n\r\n");
+        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\n" + (length >= 0 ? "Content-Length: " + length + "\r\n" : "")
+            + "Accept-Ranges: bytes\r\n" + extra + "Connection: close\r\n\r\n");
         stream.Write(head, 0, head.Length);
     }
 
@@ -131,7 +134,7 @@ public class GameServer : IDisposable
                 status = "206 Partial Content";
                 extra = "Content-Range: bytes " + first + "-" + last + "/" + input.Length + "\r\n";
             }
-            WriteHead(stream, status, last - first + 1, extra);
+            WriteHead(stream, status, head && !LengthOnHead ? -1 : last - first + 1, extra);
             if (head)
                 return;
             input.Position = first;

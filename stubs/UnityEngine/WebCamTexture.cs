@@ -29,15 +29,15 @@ namespace UnityEngine
             get { return new[] { new WebCamDevice { name = "Camera" } }; }
         }
 
-        /// <summary>The picture's size; 16 by 16 while there is none, as Unity gives before the first frame.</summary>
+        /// <summary>The picture's size once playing; 16 by 16 before, or while there is none, as Unity gives before the first frame.</summary>
         public override int width
         {
-            get { return s_Pixels != null ? s_Width : 16; }
+            get { return isPlaying && s_Pixels != null ? s_Width : 16; }
         }
 
         public override int height
         {
-            get { return s_Pixels != null ? s_Height : 16; }
+            get { return isPlaying && s_Pixels != null ? s_Height : 16; }
         }
 
         public bool isPlaying { get; private set; }

@@ -91,9 +91,9 @@ namespace frame8.ScrollRectItemsAdapter.Classic.Examples
 			// Just a precaution, you should check if you have any item left to delete first
 			if (Data.Count == 0)
 				return;
-			// Uses the same one-based rule as insertion, and an index above Count removes the last
-			// item. With 3 items, index 2 removes position 1.
-			index = index > Data.Count ? Data.Count - 1 : index - 1;
+			// Uses the same one-based rule as insertion, and zero or an index above Count removes
+			// the last item. With 3 items, index 2 removes position 1.
+			index = index > Data.Count || index == 0 ? Data.Count - 1 : index - 1;
 			// Remove the item's data from wherever you stored it. We are storing items in our data list.
 			Data.RemoveAt(index);
 			// Call this AFTER the item is finally removed from your data list.
