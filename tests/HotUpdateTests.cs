@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 using static EUpdateEvent;
@@ -117,11 +116,11 @@ public class HotUpdateTests
         int done = 0;
 
         downloader.DownloadFile(scene.Server.Url + "notice.txt", "notice.txt", () => done++);
-        Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(1); return done == 1; }, 5000));
+        Assert.True(scene.RunUntil(() => done == 1, 5000));
         Assert.Equal("hello", File.ReadAllText(Path.Combine(scene.Data, "notice.txt")));
 
         downloader.DownloadFile(scene.Server.Url + "missing.txt", "missing.txt", () => done++);
-        Assert.True(EngineHost.RunUntil(() => { Thread.Sleep(1); return done == 2; }, 5000));
+        Assert.True(scene.RunUntil(() => done == 2, 5000));
     }
 
     [Fact]

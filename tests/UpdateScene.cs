@@ -113,11 +113,17 @@ sealed class UpdateScene : IDisposable
     /// <summary>Runs frames, with a short real sleep each, until the event came.</summary>
     public bool RunUntil(EUpdateEvent end)
     {
+        return RunUntil(() => Events.Contains(end));
+    }
+
+    /// <summary>Runs frames, with a short real sleep each, until the condition holds.</summary>
+    public bool RunUntil(Func<bool> condition, int frames = 20000)
+    {
         return EngineHost.RunUntil(() =>
         {
             Thread.Sleep(1);
-            return Events.Contains(end);
-        }, 20000);
+            return condition();
+        }, frames);
     }
 
     public void Dispose()
